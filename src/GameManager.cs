@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour {
 
 	public void Menu ()
 	{
-		load_screen.SetActive(false);
+		load_screen.SetActive(true);
 		Application.LoadLevel(0);
 	}
 
