@@ -54,8 +54,8 @@ public class GameManager : MonoBehaviour {
 		foreach (GameObject obj in gameplay_GUI)
 			obj.SetActive(!paused);
 
-		foreach (GameObject obj2 in pause_GUI)
-			obj2.SetActive(paused);
+		foreach (GameObject obj in pause_GUI)
+			obj.SetActive(paused);
 	}
 
 	public void Replay ()
