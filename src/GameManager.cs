@@ -23,11 +23,6 @@ public class GameManager : MonoBehaviour {
 	{
 		public Vector3 crane_position;
 		public GameObject level_objects;
-
-        public Level ()
-		{
-		}
-
 	}
 
 	public Level[] levels;
