@@ -19,9 +19,7 @@ public class Car : MonoBehaviour {
 			    current_wp.GetComponent<WP>().next_wps.Length > 0 && Time.timeScale == 1)
 			{
 				int id = Random.Range(0, current_wp.GetComponent<WP>().next_wps.Length);
-				Transform new_wp = current_wp.GetComponent<WP>().next_wps[id];
-
-				current_wp = new_wp;
+				current_wp = current_wp.GetComponent<WP>().next_wps[id];
 				GetComponent<NavMeshAgent>().SetDestination(current_wp.position);
 	
 			}
