@@ -18,7 +18,7 @@ public class Crane : MonoBehaviour {
 	}
    
 	void FixedUpdate () {
-		// Joystick x turns the body; full input adds 1/75 degree per physics step.
+		// Joystick x (in pixels) turns the body by input.x/75 degrees per physics step.
 		body.localRotation = Quaternion.Euler(0, body.localRotation.eulerAngles.y + crane_joystick.input.x / 75, 0);
 
 		// Lever values move anchor and hook along local z by value/15 per physics step.
